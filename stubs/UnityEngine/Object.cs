@@ -30,19 +30,12 @@ namespace UnityEngine
             return !(a == b);
         }
 
+        // Destroys a GameObject with its children, at once.
         public static void Destroy(Object obj)
         {
-            GameObject go = obj as GameObject;
-            if (go != null)
-            {
-                go.transform.parent = null;
-                DestroyTree(go);
-            }
-            else if (obj is Component)
-            {
-                ((Component)obj).gameObject.components.Remove((Component)obj);
-                obj.destroyed = true;
-            }
+            GameObject go = (GameObject)obj;
+            go.transform.parent = null;
+            DestroyTree(go);
         }
 
         static void DestroyTree(GameObject go)
