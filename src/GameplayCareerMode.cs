@@ -240,6 +240,15 @@ public class GameplayCareerMode : BasePanel
 
             itemsInOption.RemoveAt(0);
 
+            // A wipe still pending from a wrong pick would take this piece too, so wipe now.
+            if (IsInvoking("DesctroyIceCreamsItems"))
+            {
+                CancelInvoke("DesctroyIceCreamsItems");
+                iceCream.GetComponent<TweenScale>().enabled = false;
+                iceCream.GetComponent<TweenAlpha>().enabled = false;
+                DesctroyIceCreamsItems();
+            }
+
             itemTxt.mainTexture =  Resources.Load<Texture>("items/" + item.name);
             itemClone = NGUITools.AddChild(iceCream, itemTxt.gameObject);
             itemClone.transform.localPosition = new Vector3(0, 666, 0);
@@ -445,6 +454,16 @@ public class GameplayCareerMode : BasePanel
 
     private void TimeOver()
     {
+        // An order served just before the end counts now, and taps stop, so the verdict and the
+        // saved score agree.
+        if (IsInvoking("ShowNextOption"))
+        {
+            CancelInvoke("ShowNextOption");
+            Singleton<GameManager>.Instance.numOfIceCreams++;
+            UpdatePlayerScore();
+        }
+        DisableColliders();
+
         Singleton<SoundManager>.Instance.PlayTimeoutSound();
 
         //Stop Background Sounds

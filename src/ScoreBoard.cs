@@ -169,21 +169,21 @@ public class ScoreBoard : BasePanel
             if (Singleton<GameManager>.Instance.CurrentDayIndex > Singleton<GameManager>.Instance.daysInMonths[Singleton<GameManager>.Instance.CurrentMonth - 1])
             {
                 Singleton<GameManager>.Instance.CurrentDayIndex = 1;
-                Singleton<GameManager>.Instance.CurrentMonth = Singleton<GameManager>.Instance.CurrentMonth + 1;
+                Singleton<GameManager>.Instance.CurrentMonth = Singleton<GameManager>.Instance.CurrentMonth % 12 + 1;
             }
 
             //Manage current days and current difficulty level
-            if (Singleton<GameManager>.Instance.TotalDaysCount > Singleton<GameManager>.Instance.trainingdays)
+            if (Singleton<GameManager>.Instance.TotalDaysCount > Singleton<GameManager>.Instance.midLevelDays)
             {
-                Singleton<GameManager>.Instance.currDifficultyLevel = GameManager.DifficultyLevel.BeginnerLevel;
+                Singleton<GameManager>.Instance.currDifficultyLevel = GameManager.DifficultyLevel.AdvancedLevel;
             }
             else if (Singleton<GameManager>.Instance.TotalDaysCount > Singleton<GameManager>.Instance.beginnerDays)
             {
                 Singleton<GameManager>.Instance.currDifficultyLevel = GameManager.DifficultyLevel.MidLevel;
             }
-            else if (Singleton<GameManager>.Instance.TotalDaysCount > Singleton<GameManager>.Instance.midLevelDays)
+            else if (Singleton<GameManager>.Instance.TotalDaysCount > Singleton<GameManager>.Instance.trainingdays)
             {
-                Singleton<GameManager>.Instance.currDifficultyLevel = GameManager.DifficultyLevel.AdvancedLevel;
+                Singleton<GameManager>.Instance.currDifficultyLevel = GameManager.DifficultyLevel.BeginnerLevel;
             }
             else
             {

@@ -126,10 +126,14 @@ public class CareerTests
         GameplayCareerMode play = Play.Career();
         Host.Wait(2.1f);
         Play.Serve(play);
-        Host.Wait(1.6f);
+        // The second order is still being served when the time runs out: it counts, and taps stop.
+        Host.Wait(10f);
         Play.Serve(play);
         Play.Until(() => play.expressionLb.gameObject.activeSelf);
         Assert.Equal("Impressive", play.expressionLb.text);
+        Assert.Equal("6", play.scoreLb.text);
+        Host.Wait(1f);
+        Assert.Empty(Host.Tappable());
 
         Play.Until(() => Play.CanTap("continue"));
         Assert.Contains("labels: [x 2] [5] [1] [= 6M] [3M]", Host.ScreenText());
@@ -170,6 +174,10 @@ public class CareerTests
         Assert.Equal(GameManager.DifficultyLevel.BeginnerLevel, Play.Game.currDifficultyLevel);
         Assert.Equal(70, Play.Game.CareerModeTarget);
         Assert.Equal(2, Play.Game.UnlockItemIndex);
+        WinDay(6, 1, 9, 2);
+        Assert.Equal(GameManager.DifficultyLevel.MidLevel, Play.Game.currDifficultyLevel);
+        WinDay(12, 1, 16, 2);
+        Assert.Equal(GameManager.DifficultyLevel.AdvancedLevel, Play.Game.currDifficultyLevel);
 
         WinDay(2, 1, 31, 1);
         Assert.Equal(2, Play.Game.CurrentMonth);
@@ -177,6 +185,10 @@ public class CareerTests
         Assert.Equal(12, Play.Game.CareerModeTarget);
         Assert.Equal(1, Play.Game.UnlockItemIndex);
         Assert.False(Play.Game.isNewItemUnlocked);
+        WinDay(300, 12, 31, 14);
+        Assert.Equal(1, Play.Game.CurrentMonth);
+        Host.Tap("continue");
+        Assert.Contains("[January]", Host.ScreenText());
 
         WinDay(19, 1, 27, 14);
         Host.Tap("continue");

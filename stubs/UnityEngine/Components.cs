@@ -103,6 +103,11 @@ namespace UnityEngine
         {
             PlayerLoop.CancelInvoke(this, methodName);
         }
+
+        public bool IsInvoking(string methodName)
+        {
+            return PlayerLoop.IsInvoking(this, methodName);
+        }
     }
 
     public class WaitForSeconds

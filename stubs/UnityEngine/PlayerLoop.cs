@@ -114,6 +114,15 @@ namespace UnityEngine
             tasks.Add(t);
         }
 
+        internal static bool IsInvoking(MonoBehaviour owner, string method)
+        {
+            foreach (Task t in tasks)
+            {
+                if (t.owner == owner && t.method == method && !t.done) return true;
+            }
+            return false;
+        }
+
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
             foreach (Task t in tasks)
