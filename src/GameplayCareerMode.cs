@@ -14,7 +14,7 @@ public class GameplayCareerMode : BasePanel
     private int currentOption;
     private int rndIndex;
     private GameObject itemClone;
-    private GameObject itemClone2;
+    private GameObject coinParticlesClone;
 
     private bool isHandVisible = true;
     private bool isFirstTime = true;
@@ -548,9 +548,9 @@ public class GameplayCareerMode : BasePanel
         scoreAddLb.GetComponent<TweenScale>().ResetToBeginning();
         scoreAddLb.GetComponent<TweenScale>().PlayForward();
 
-        itemClone2 = NGUITools.AddChild(gameObject, coinParticles);
-        itemClone2.transform.localPosition = new Vector3(0, 558, 0);
-        itemClone2.transform.localRotation = Quaternion.Euler(90, 0, 0);
-        itemClone2.SetActive(true);
+        coinParticlesClone = NGUITools.AddChild(gameObject, coinParticles);
+        coinParticlesClone.transform.localPosition = new Vector3(0, 558, 0);
+        coinParticlesClone.transform.localRotation = Quaternion.Euler(90, 0, 0);
+        coinParticlesClone.SetActive(true);
     }
 }
