@@ -375,8 +375,6 @@ public class GameplayCareerMode : BasePanel
 
         iceCreamSets[currentOption].SetActive(true);
 
-        iceCreamSets[currentOption].SetActive(true);
-
         // The mirror is cleared first because PopulateMirrorLists appends; itemsInOption is
         // already empty from the completed order.
         itemsInOptionMirror.Clear();
